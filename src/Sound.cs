@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.Audio;
+
+[System.Serializable]
+public class Sound
+{
+    public string name;
+
+    public AudioClip clip;
+
+    [Range(0f, 1f)]
+    public float volume;
+    [Range(.1f, 3f)]
+    public float pitch;
+
+    public bool loop;
+
+    /// <summary>
+    /// Hidden in the Inspector, so it is not set by hand.
+    /// </summary>
+    [HideInInspector]
+    public AudioSource source;
+}
