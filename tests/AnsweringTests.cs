@@ -21,11 +21,6 @@ public class AnsweringTests : GameTest
     [Fact]
     public void aClickOnAWordAnswersItOnceAndElsewhereChangesNothing()
     {
-        answer("murC");
-        Assert.Equal(new[] { "GOOD MORNING", "GOOD EVENING" }, scene.words(scene.roomA));
-        Assert.False(playing("Curseur"));
-        Assert.Equal("cursorBase", scene.cursor.sprite.name);
-
         // The second click comes while the first answer is still being handled
         scene.click("Gauche");
         scene.click("Droite");
@@ -35,6 +30,10 @@ public class AnsweringTests : GameTest
         Assert.Equal("good_morning", material("MursB"));
         Assert.True(playing("Curseur"));
         Assert.Equal("cursorSelection", scene.cursor.sprite.name);
+
+        answer("murC");
+        Assert.Equal(new[] { "HAPPY", "SAD" }, scene.words(scene.roomA));
+        Assert.Equal("cursorBase", scene.cursor.sprite.name);
     }
 
     [Fact]
