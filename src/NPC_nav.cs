@@ -37,7 +37,7 @@ public class NPC_nav : MonoBehaviour
 
     public void changeSpeed(float speed)
     {
-        GetComponent<NavMeshAgent>().speed = speed;
+        agent.speed = speed;
     }
 
     public void changeDestination(GameObject destination)
