@@ -46,8 +46,8 @@ public static class Program
         string[] a = scene.words(scene.roomA), b = scene.words(scene.roomB);
         Console.WriteLine("  words    A: " + a[0] + " / " + a[1] + "   B: " + b[0] + " / " + b[1]);
         Console.WriteLine("  walls    " + string.Join(", ", Array.ConvertAll(scene.walls, wall => wall.name + " " + (wall ? wall.GetComponent<Renderer>().material.name : "gone"))));
-        List<string> effects = new List<string>(Array.FindAll(GameScene.effectTags, tag => GameObject.FindGameObjectsWithTag(tag).Length > 0));
-        Console.WriteLine("  shown    " + (effects.Count > 0 ? string.Join(", ", effects) : "no fire, no water"));
+        string[] effects = Array.FindAll(GameScene.effectTags, tag => GameObject.FindGameObjectsWithTag(tag).Length > 0);
+        Console.WriteLine("  shown    " + (effects.Length > 0 ? string.Join(", ", effects) : "no fire, no water"));
         Sound[] playing = Array.FindAll(scene.audioManager.sounds, sound => sound.source.isPlaying);
         Console.WriteLine("  sounds   " + (playing.Length > 0 ? string.Join(", ", Array.ConvertAll(playing, sound => sound.name)) : "none"));
 
