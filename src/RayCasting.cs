@@ -14,7 +14,7 @@ public class RayCasting : MonoBehaviour
         clickable = true;
     }
 
-    private void FixedUpdate(){
+    private void Update(){
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         
 

@@ -76,12 +76,10 @@ public class RotateCharacterScript : MonoBehaviour
     private void moveToPosition(Vector3 targetPosition){
         animator.SetBool("isWalking", true);
 
-        // timeCount only grows, so once it reaches 1 the character lands on targetPosition; at 60
-        // fps and speed 5 that is after about 12 frames.
+        // Once timeCount reaches 1 the character lands on targetPosition; at 60 fps and speed 5
+        // that is after about 12 frames. It walks until then.
         transform.position = Vector3.Lerp(transform.position, targetPosition, timeCount);
-        // From the second call on, timeCount is already past 0.005 (0.083 at 60 fps, speed 5), so
-        // isWalking is set true then false in the same frame.
-        if(timeCount >= 0.005f){
+        if(timeCount >= 1f){
             animator.SetBool("isWalking", false);
         }
         timeCount = timeCount + Time.deltaTime * movingSpeed;
@@ -89,5 +87,6 @@ public class RotateCharacterScript : MonoBehaviour
 
     public void changeWaypoint(Vector3 waypoint){
         targetPosition = waypoint;
+        timeCount = 0.0f;       // Each waypoint starts its own glide
     }
 }

@@ -55,10 +55,21 @@ public class CharacterBTests : GameTest
         Vector3 headForward = look.head.transform.rotation * new Vector3(0, 0, 1);
         Assert.True(headForward.x * headToA.x + headForward.y * headToA.y + headForward.z * headToA.z > 0.99f);
 
+        Animator animator = scene.playerB.GetComponent<Animator>();
         look.changeWaypoint(new Vector3(12, 0, -2));
         look.moving = true;
-        scene.run(0.5f);
+        scene.run(0.1f);
+        Assert.True(animator.GetBool("isWalking"));
+        scene.run(0.4f);
         near(new Vector3(12, 0, -2), scene.playerB.transform.position);
+        Assert.False(animator.GetBool("isWalking"));
+
+        // A second waypoint is glided to as well, not jumped to
+        look.changeWaypoint(new Vector3(8, 0, 2));
+        scene.run(0.05f);
+        Assert.True(scene.playerB.transform.position.x > 9f);
+        scene.run(0.5f);
+        near(new Vector3(8, 0, 2), scene.playerB.transform.position);
     }
 
     [Fact]
