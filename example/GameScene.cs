@@ -15,7 +15,7 @@ public class GameScene
 
     public GameObject controllerObject, playerA, mainCamera, playerB, roomA, roomB, murC;
     public GameObject[] walls;
-    public AudioManager2 audioManager;
+    public AudioManager audioManager;
     public TransitionClinOeil transition;
     public Image cursor;
     public Sprite cursorBase = new Sprite { name = "cursorBase" }, cursorSelection = new Sprite { name = "cursorSelection" };
@@ -32,7 +32,7 @@ public class GameScene
         endGame.timeBeforeEnd = 5f;
         endGame.deathScene = "FinMort";
 
-        audioManager = make("AudioManager", 0, 0, 0).AddComponent<AudioManager2>();
+        audioManager = make("AudioManager", 0, 0, 0).AddComponent<AudioManager>();
         audioManager.sounds = Array.ConvertAll(soundNames, name => new Sound { name = name, clip = new AudioClip { name = name }, volume = 1, pitch = 1, loop = name != "Curseur" && name != "mur" });
 
         GameObject canvas = make("TransitionClinOeil", 0, 0, 0);

@@ -254,7 +254,7 @@ public class QuestionControllerScript : MonoBehaviour
     // step function for changing to next step when player clicked on left or right option
     IEnumerator nextStep(String name)
     {
-        FindObjectOfType<AudioManager2>().Play("Curseur");
+        FindObjectOfType<AudioManager>().Play("Curseur");
         playerBChoice(name);
         yield return new WaitForSeconds(0.0f);
         // Player B move
@@ -585,9 +585,9 @@ public class QuestionControllerScript : MonoBehaviour
                 choix_B = UnityEngine.Random.Range(0, 2);
                 if (choix_B == 0) {
                      happyA = true;
-                     FindObjectOfType<AudioManager2>().Play("happy");
+                     FindObjectOfType<AudioManager>().Play("happy");
                 } else {
-                    FindObjectOfType<AudioManager2>().Play("sad");
+                    FindObjectOfType<AudioManager>().Play("sad");
                 }
 
                 if (name == "Gauche") {
@@ -675,13 +675,13 @@ public class QuestionControllerScript : MonoBehaviour
                         r.SetActive(true);
                     }
                     
-                    FindObjectOfType<AudioManager2>().Play("fire caution");
+                    FindObjectOfType<AudioManager>().Play("fire caution");
                 } else {
                     foreach (GameObject r in eauA) {
                         r.SetActive(true);
                     }
                     
-                    FindObjectOfType<AudioManager2>().Play("eau ambiance");
+                    FindObjectOfType<AudioManager>().Play("eau ambiance");
                 }
 
                 break;
@@ -701,7 +701,7 @@ public class QuestionControllerScript : MonoBehaviour
                     r.GetComponent<Renderer>().material = glass;
                 }
                 
-                FindObjectOfType<AudioManager2>().Play("mur");
+                FindObjectOfType<AudioManager>().Play("mur");
 
                 break;
             case 5:
@@ -829,14 +829,14 @@ public class QuestionControllerScript : MonoBehaviour
                         foreach (GameObject r in feuB) {
                             r.SetActive(false);
                         }
-                        FindObjectOfType<AudioManager2>().Pause("fire caution");
+                        FindObjectOfType<AudioManager>().Pause("fire caution");
                     } else {
                         foreach (GameObject r in feu_dechaine_B) {
                             r.SetActive(true);
                         }
                         
-                        FindObjectOfType<AudioManager2>().Pause("fire caution");
-                        FindObjectOfType<AudioManager2>().Play("fire danger");
+                        FindObjectOfType<AudioManager>().Pause("fire caution");
+                        FindObjectOfType<AudioManager>().Play("fire danger");
                     }
                 } else {
                     if (choix_B == 0) {
@@ -849,7 +849,7 @@ public class QuestionControllerScript : MonoBehaviour
                             r.SetActive(true);
                         }
                         
-                        FindObjectOfType<AudioManager2>().Pause("eau ambiance");
+                        FindObjectOfType<AudioManager>().Pause("eau ambiance");
                     } else {
                         foreach (GameObject r in eauA) {
                             r.SetActive(false);
@@ -859,8 +859,8 @@ public class QuestionControllerScript : MonoBehaviour
                             r.SetActive(true);
                         }
                         
-                        FindObjectOfType<AudioManager2>().Pause("eau ambiance");
-                        FindObjectOfType<AudioManager2>().Play("eau montee");
+                        FindObjectOfType<AudioManager>().Pause("eau ambiance");
+                        FindObjectOfType<AudioManager>().Play("eau montee");
                     }
                 }
                 break;
@@ -869,7 +869,7 @@ public class QuestionControllerScript : MonoBehaviour
                 choix_B = UnityEngine.Random.Range(0, 2);
                 if (choix_B == 1){
                     playerA.GetComponent<FirstPersonController>().allowMovement();
-                    FindObjectOfType<AudioManager2>().Play("mur");
+                    FindObjectOfType<AudioManager>().Play("mur");
                 }
                 if (name == "Gauche"){
                     playerA.GetComponent<FirstPersonController>().allowMovement();
@@ -1080,34 +1080,34 @@ public class QuestionControllerScript : MonoBehaviour
                     Destroy(r);
                 }
                 
-                FindObjectOfType<AudioManager2>().Play("mur");
+                FindObjectOfType<AudioManager>().Play("mur");
                 
                 // The mixed track plays only when the two happy flags differ, replacing the track
                 // that started at step 1.
                 if (happyA) {
                     if (!happyB) {
-                        FindObjectOfType<AudioManager2>().Pause("happy");
-                        FindObjectOfType<AudioManager2>().Play("happy+sad");
+                        FindObjectOfType<AudioManager>().Pause("happy");
+                        FindObjectOfType<AudioManager>().Play("happy+sad");
                     }
                 } else if (happyB) {
-                    FindObjectOfType<AudioManager2>().Pause("sad");
-                    FindObjectOfType<AudioManager2>().Play("happy+sad");
+                    FindObjectOfType<AudioManager>().Pause("sad");
+                    FindObjectOfType<AudioManager>().Play("happy+sad");
                 }
                 
                 // Replays the fire or water sound that matches A's step-7 answer.
                 if (cautionA) {
                     if (feu_allume_A) {
-                        FindObjectOfType<AudioManager2>().Play("fire caution");
+                        FindObjectOfType<AudioManager>().Play("fire caution");
                     }
                     else {
-                        FindObjectOfType<AudioManager2>().Play("eau ambiance");
+                        FindObjectOfType<AudioManager>().Play("eau ambiance");
                     }
                 } else {
                     if (feu_allume_A) {
-                        FindObjectOfType<AudioManager2>().Play("fire danger");
+                        FindObjectOfType<AudioManager>().Play("fire danger");
                     }
                     else {
-                        FindObjectOfType<AudioManager2>().Play("eau montee");
+                        FindObjectOfType<AudioManager>().Play("eau montee");
                     }
                 }
                 
@@ -1141,7 +1141,7 @@ public class QuestionControllerScript : MonoBehaviour
                     _endGame.startTimer = true;
                     
                 }
-                FindObjectOfType<AudioManager2>().Play("mur");
+                FindObjectOfType<AudioManager>().Play("mur");
 
                 break;
             default:

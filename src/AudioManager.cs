@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Audio;
 // Script that governs the AudioManager in the scene.
-public class AudioManager2 : MonoBehaviour
+public class AudioManager : MonoBehaviour
 {
     /// <summary>
     /// Public so Unity serializes it and the Inspector can fill it.
