@@ -774,14 +774,14 @@ public class QuestionControllerScript : MonoBehaviour
                 choix_B = UnityEngine.Random.Range(0, 2);
                 // The saturation effect is enabled at this step whatever the pick. Only the random
                 // side chooses low or high.
-                SaturationScript _saturartionShader = Camera.main.gameObject.GetComponent<SaturationScript>();
-                _saturartionShader.enabled = true;
+                SaturationScript saturationScript = Camera.main.gameObject.GetComponent<SaturationScript>();
+                saturationScript.enabled = true;
                 if (choix_B == 1) {
-                    _saturartionShader.saturationLow = true;
+                    saturationScript.saturationLow = true;
                 }
                 else
                 {
-                    _saturartionShader.saturationLow = false;
+                    saturationScript.saturationLow = false;
                 }
                 break;
             case 7:
