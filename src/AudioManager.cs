@@ -33,7 +33,7 @@ public class AudioManager : MonoBehaviour
         s.source.Pause();
     }
 
-    void Updating()
+    void Update()
     {
        
     }
