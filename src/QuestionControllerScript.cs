@@ -107,7 +107,7 @@ public class QuestionControllerScript : MonoBehaviour
         Cursor.SetCursor(bonhommePatate, Vector2.zero, CursorMode.Auto);
         
         // Locked keeps the pointer at the screen centre, which is where RayCasting on player A
-        // presumably aims, while visible keeps the custom cursor drawn there.
+        // aims, while visible keeps the custom cursor drawn there.
         Cursor.lockState = CursorLockMode.Locked;
         Cursor.visible = true;
 
